@@ -29,6 +29,7 @@ public class Status : MonoBehaviour {
 	/// Already dead: later hits only re-enable gravity and add no score or kill.
 	/// </summary>
 	public void ApplyDamage (int damage , Vector3 velosity,string objTag,Vector3 hitePosition) {
+		velositydamage = velosity;
 		
 		if(hp <= 0) {
 			GetComponent<Rigidbody>().useGravity = true;
@@ -180,6 +181,8 @@ public class Status : MonoBehaviour {
 	public void CopyTransformsRecurse (Transform src,GameObject dst) {
 		dst.transform.position = src.position;
 		dst.transform.rotation = src.rotation;
+		if(!actioncam) actioncam = FindObjectOfType<AS_ActionCamera>();
+		if(!ragdollReplace) ragdollReplace = dst.GetComponent<AS_RagdollReplace>();
 		
 		// Re-aims the action camera only when it was following this object.
 		if(actioncam && actioncam.ObjectLookAtRoot == this.gameObject && ragdollReplace != null){

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MissonObjective : MonoBehaviour {
+	public int killsNeeded = 1;
+	
+	public void UpdateMissionObjectives(){
+		if(Global.totalKill >= killsNeeded)
+			Global.isSuccess = true;
+	}
+}
