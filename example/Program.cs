@@ -87,21 +87,25 @@ static class Program
 		bullet.transform.rotation = Quaternion.LookRotation(head.transform.position - player.transform.position);
 		bullet.AddComponent<ActionBullet>();
 		string last = null;
-		for (int frame = 0; bullet || cam.InAction; frame++) {
+		int frame = 0;
+		void Frame()
+		{
 			Engine.Frame();
 			string state = $"InAction={cam.InAction} Follow={cam.Follow} Detected={cam.Detected} HitTarget={cam.HitTarget} following={(cam.ObjectFollowing ? cam.ObjectFollowing.name : "-")} lookAt={(cam.ObjectLookAt ? cam.ObjectLookAt.name : "-")}";
 			if (state != last) Console.WriteLine($"frame {frame}: camera {state} at {cam.transform.position}, time scale {Time.timeScale:F2}, bullet {(bullet ? "flying at " + bullet.transform.position : "gone")}");
 			last = state;
+			frame++;
 		}
-		Console.WriteLine($"time scale {Time.timeScale}; score {Global.score}, head shots {Global.headShots}, body shots {Global.bodyshot}, bullets {Global.totalBulletShot}, kills {Global.totalKill}, mission success {Global.isSuccess}");
-		Console.WriteLine($"enemy hp {status.hp}, plays die {animation.IsPlaying("die")}, gravity {enemy.GetComponent<Rigidbody>().useGravity}, health bar shown {healthBar.activeSelf}, IsRun {ai.animator.GetBool("IsRun")}");
+		while (bullet) Frame();
 
 		var ragdoll = Make("Ragdoll", "Untagged", new Vector3(0, 0, 0));
 		ragdoll.AddComponent<Rigidbody>();
 		ragdoll.AddComponent<AS_RagdollReplace>().LootAtObject = Make("Head", "Untagged", new Vector3(0, 0, 0), ragdoll).transform;
-		cam.ObjectLookAt = head.gameObject;
 		status.CopyTransformsRecurse(enemy.transform, ragdoll);
-		Console.WriteLine($"ragdoll at {ragdoll.transform.position}, its head at {ragdoll.transform.Find("Head").position}, velocity {ragdoll.GetComponent<Rigidbody>().velocity}; camera looks at {cam.ObjectLookAt.name} of {cam.ObjectLookAtRoot.name}");
+		Console.WriteLine($"ragdoll at {ragdoll.transform.position}, its head at {ragdoll.transform.Find("Head").position}, velocity {ragdoll.GetComponent<Rigidbody>().velocity}; camera looks at {(cam.ObjectLookAtRoot ? cam.ObjectLookAtRoot.name : "nothing")}");
+		while (cam.InAction) Frame();
+		Console.WriteLine($"time scale {Time.timeScale}; score {Global.score}, head shots {Global.headShots}, body shots {Global.bodyshot}, bullets {Global.totalBulletShot}, kills {Global.totalKill}, mission success {Global.isSuccess}");
+		Console.WriteLine($"enemy hp {status.hp}, plays die {animation.IsPlaying("die")}, gravity {enemy.GetComponent<Rigidbody>().useGravity}, health bar shown {healthBar.activeSelf}, IsRun {ai.animator.GetBool("IsRun")}");
 		Run(7);
 		Console.WriteLine($"enemy destroyed after 6 s: {!enemy}");
 
