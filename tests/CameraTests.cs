@@ -10,7 +10,7 @@ public class CameraTests : SceneTest
 
 	T Preset<T>() where T : AS_ActionPreset, new()
 	{
-		bullet = Bullet(new Vector3(0, 0, 0));
+		bullet = Bullet();
 		camera = Make("Camera", new Vector3(0, 5, 0)).AddComponent<AS_ActionCamera>();
 		zone = Zone<Hit_Normal>(Make("Enemy", new Vector3(0, 0, 10)), "hit_body", new Vector3(0, 0, 10));
 		var preset = camera.gameObject.AddComponent<T>();
@@ -26,17 +26,14 @@ public class CameraTests : SceneTest
 		Assert.Equal(new Vector3(0, 0, -1), camera.transform.position);
 		Assert.Same(bullet.gameObject, camera.ObjectFollowing);
 		preset.FirstDetected(bullet, zone, point);
-		Assert.Equal((true, true, 0.1f), (camera.InAction, camera.Follow, Time.timeScale));
-		Assert.Equal(new Vector3(1, 0, -2), camera.transform.position);
+		Assert.Equal((true, true, 0.1f, new Vector3(1, 0, -2)), (camera.InAction, camera.Follow, Time.timeScale, camera.transform.position));
 		preset.TargetDetected(bullet, zone, point);
-		Assert.Equal((0.01f, 1f), (Time.timeScale, camera.Length + camera.LengthOffset));
-		Assert.Equal(new Vector3(1, 0, -1), camera.transform.position);
+		Assert.Equal((0.01f, 1f, new Vector3(1, 0, -1)), (Time.timeScale, camera.Length + camera.LengthOffset, camera.transform.position));
 		bullet.transform.position = new Vector3(0, 0, 4);
 		preset.TargetDetected(bullet, zone, point);
 		Assert.Equal(new Vector3(1, 0, -1), camera.transform.position);
 		preset.TargetHited(bullet, zone, point);
-		Assert.False(camera.Follow);
-		Assert.Same(zone.gameObject, camera.ObjectLookAt);
+		Assert.Equal((false, zone.gameObject), (camera.Follow, camera.ObjectLookAt));
 		Engine.Frame();
 		Assert.InRange(Time.timeScale, 0.011f, 0.05f);
 		var other = Zone<Hit_Normal>(zone.RootObject, "hit_head", new Vector3(0, 1, 10));
@@ -57,12 +54,10 @@ public class CameraTests : SceneTest
 		Assert.InRange(Time.timeScale, 0.5f, 0.99f);
 		preset.TargetDetected(bullet, zone, point);
 		Engine.Frame();
-		Assert.Null(camera.ObjectLookAt);
-		Assert.Equal(new Vector3(1, 0, 7.5f), camera.transform.position);
+		Assert.Equal((null, new Vector3(1, 0, 7.5f)), (camera.ObjectLookAt, camera.transform.position));
 		Assert.Equal(0, (camera.transform.forward - (point - camera.transform.position).normalized).magnitude, 3);
 		preset.TargetHited(bullet, zone, point);
-		Assert.Equal((true, true, 0.2f), (camera.Follow, camera.InAction, Time.timeScale));
-		Assert.Null(camera.ObjectFollowing);
+		Assert.Equal((true, true, 0.2f, null), (camera.Follow, camera.InAction, Time.timeScale, camera.ObjectFollowing));
 	}
 
 	[Fact]
@@ -72,12 +67,9 @@ public class CameraTests : SceneTest
 		preset.Shoot(bullet.gameObject);
 		preset.FirstDetected(bullet, zone, point);
 		preset.TargetDetected(bullet, zone, point);
-		Assert.Same(bullet.gameObject, camera.ObjectFollowing);
-		Assert.Same(bullet.gameObject, camera.ObjectLookAt);
-		Assert.Equal((true, 0.08f), (camera.InAction, Time.timeScale));
+		Assert.Equal((bullet.gameObject, bullet.gameObject, true, 0.08f), (camera.ObjectFollowing, camera.ObjectLookAt, camera.InAction, Time.timeScale));
 		preset.TargetHited(bullet, zone, point);
-		Assert.Equal(0.1f, Time.timeScale);
-		Assert.Null(camera.ObjectLookAt);
+		Assert.Equal((0.1f, null), (Time.timeScale, camera.ObjectLookAt));
 	}
 
 	[Fact]
@@ -89,13 +81,9 @@ public class CameraTests : SceneTest
 		for (int i = 0; i < 30; i++) Engine.Frame();
 		Assert.InRange(Time.timeScale, 0.1f, 0.2f);
 		preset.TargetDetected(bullet, zone, point);
-		Assert.Same(zone.gameObject, camera.ObjectFollowing);
-		Assert.Same(bullet.gameObject, camera.ObjectLookAt);
-		Assert.Equal(new Vector3(2, 0, 11.5f), camera.transform.position);
-		Assert.Equal(0.08f, Time.timeScale);
+		Assert.Equal((zone.gameObject, bullet.gameObject, new Vector3(2, 0, 11.5f), 0.08f), (camera.ObjectFollowing, camera.ObjectLookAt, camera.transform.position, Time.timeScale));
 		preset.TargetHited(bullet, zone, point);
-		Assert.Equal((0.1f, true), (Time.timeScale, camera.InAction));
-		Assert.Null(camera.ObjectFollowing);
+		Assert.Equal((0.1f, true, null), (Time.timeScale, camera.InAction, camera.ObjectFollowing));
 	}
 
 	[Fact]

@@ -42,9 +42,9 @@ public abstract class SceneTest
 		return hiter;
 	}
 
-	protected static ActionBullet Bullet(Vector3 position)
+	protected static ActionBullet Bullet()
 	{
-		var bullet = Make("Bullet", position).AddComponent<ActionBullet>();
+		var bullet = Make("Bullet", new Vector3(0, 0, 0)).AddComponent<ActionBullet>();
 		bullet.enabled = false;
 		return bullet;
 	}
