@@ -89,8 +89,8 @@ public class CameraTests : SceneTest
 	[Fact]
 	public void ActionViewEndsAndTimeReturns()
 	{
-		var preset = Preset<AP_FastHit>();
-		preset.TargetHited(bullet, zone, point);
+		Preset<AP_FastHit>().TargetHited(bullet, zone, point);
+		camera.Slowmotion(0.2f, 5);
 		Run(2.9f);
 		Assert.Equal((true, 0.2f), (camera.InAction, Time.timeScale));
 		Run(0.2f);

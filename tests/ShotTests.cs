@@ -30,7 +30,7 @@ public class ShotTests : SceneTest
 		Assert.Equal((true, 1), (Global.isBulletFired, Global.totalBulletShot));
 		Output(() => Run(1));
 		Assert.Equal(new[] { "Shoot", "First", "Detected", "Hited at hp 83" }, Object.FindObjectOfType<RecordingPreset>().Calls);
-		Assert.False(bullet.gameObject);
+		Assert.Equal((false, 10), ((bool)bullet.gameObject, Global.score));
 	}
 
 	[Fact]
