@@ -110,11 +110,9 @@ static class Program
 		button.SendMessage("OnClick");
 		Console.WriteLine($"clicked: {item.name} active {item.activeSelf}");
 		var stray = Make("Stray", Vector3.up, "Enemy");
-		var crate = Make("Crate", Vector3.up);
 		killZone.SendMessage("OnTriggerEnter", stray.AddComponent<Collider>());
-		killZone.SendMessage("OnTriggerEnter", crate.AddComponent<Collider>());
 		Engine.Frame();
-		Console.WriteLine($"trigger: {stray.name} destroyed {!stray}, {crate.name} destroyed {!crate}");
+		Console.WriteLine($"trigger: {stray.name} tagged {stray.tag} destroyed {!stray}");
 
 		ads.loadAd();
 		Console.WriteLine($"ad loaded {ads.isAdLoaded()}");
