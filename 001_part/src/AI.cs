@@ -45,7 +45,7 @@ public class AI : MonoBehaviour
                 navController.enabled=true;
                 agent.enabled=true;
             }
-            if(Global.isPause&&Global.isBulletFired)
+            if(!Global.isPause&&Global.isBulletFired)
             {
                 animator.SetBool("AfterShoot",true);
             }
