@@ -10,7 +10,7 @@ public class Hit_Body : AS_BulletHiter {
 	{
 		if(RootObject.GetComponent<Status>()){
 			// Damage is scaled by damageRatio and truncated to int, e.g. 35 * 0.5 = 17.5 gives 17.
-			RootObject.GetComponent<Status>().ApplyDamage((int)(((ActionBullet)bullet).Damage * damageRatio),bullet.transform.forward*bullet.HitForce,hit.collider.tag,hit.point);
+			RootObject.GetComponent<Status>().ApplyDamage((int)(bullet.Damage * damageRatio),bullet.transform.forward*bullet.HitForce,hit.collider.tag,hit.point);
 		}	
 		
 		AddAudio(hit.point);
