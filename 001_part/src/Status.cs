@@ -110,8 +110,7 @@ public class Status : MonoBehaviour {
 		
 		// Random.Range with ints excludes the maximum, so the death sound plays on roughly one
 		// death in three.
-		int r = Random.Range(0,3);
-		if(r != 0)
+		if(Random.Range(0,3) != 0)
 			return;
 		
 		
