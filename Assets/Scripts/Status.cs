@@ -83,8 +83,8 @@ public class Status : MonoBehaviour {
 				GetComponent<Rigidbody>().useGravity = true;
 				// The mission update runs only when an object with this exact name exists in the
 				// scene.
-				GameObject m = GameObject.Find("GameOn(Clone)");
-				if(m != null) m.GetComponent<MissonObjective>().UpdateMissionObjectives();
+				GameObject gameOn = GameObject.Find("GameOn(Clone)");
+				if(gameOn != null) gameOn.GetComponent<MissonObjective>().UpdateMissionObjectives();
 			}
 			Dead(Random.Range(0,deadAnimations.Length));
 		}
